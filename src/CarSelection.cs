@@ -82,8 +82,8 @@ public class CarSelection : MonoBehaviour {
         TotalCoin.text = totalCoins+"";
         // "Next" and "Prev" must exist in the scene, or Find returns null and checkLockIcon
         // throws.
-        carButton1 = GameObject.Find("Next").GetComponent<Button>();
-        carButton2 = GameObject.Find("Prev").GetComponent<Button>();
+        carButton1 = GameObject.Find("Prev").GetComponent<Button>();
+        carButton2 = GameObject.Find("Next").GetComponent<Button>();
         carNumber = 1;
         avatarNumber = 1;
         checkLockIcon ();
@@ -95,6 +95,7 @@ public class CarSelection : MonoBehaviour {
 
     void Update()
     {
+        changeStat();
         if(Input.GetKeyDown(KeyCode.Escape))
         {
             loader.LoadLevel("MainMenu");
