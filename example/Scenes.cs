@@ -134,7 +134,7 @@ public static class Scenes
         ui.timer = Make("Timer");
         ui.vehicleControll = new[] { Make("FireButton"), Make("AimPad") };
         ui.fireTrigger = Add<Slider>("FireTrigger");
-        Animal("Deer", new Vector3(0, 0, 10), new Vector3(10, 0, 30));
+        Animal("Deer", new Vector3(0, 0, 10), new Vector3(0, 0, 30));
         PathFollow walk = Animal("Boar", new Vector3(-5, 0, 20), new Vector3(-20, 0, 40)).AddComponent<PathFollow>();
         walk.repeat = true;
         walk.path = Make("BoarPath").transform;
