@@ -20,14 +20,22 @@ public static class Program
         {
             string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0) continue;
-            switch (words[0])
+            try
             {
-                case "quit": return;
-                case "wait": Scenes.Run(float.Parse(words[1], CultureInfo.InvariantCulture)); continue;
-                case "Escape": Input.Press(KeyCode.Escape); break;
-                case "draw": Scenes.Draw(); break;
-                case "show": Show(); break;
-                default: Call(words); break;
+                switch (words[0])
+                {
+                    case "quit": return;
+                    case "wait": Scenes.Run(float.Parse(words[1], CultureInfo.InvariantCulture)); continue;
+                    case "Escape": Input.Press(KeyCode.Escape); break;
+                    case "draw": Scenes.Draw(); break;
+                    case "show": Show(); break;
+                    default: Call(words); break;
+                }
+            }
+            catch (Exception e)
+            {
+                // A typo or what the called script throws is printed; the game goes on.
+                Console.WriteLine("Error in \"" + line + "\": " + (e.InnerException ?? e).Message);
             }
             Engine.Frame(Scenes.Step);
         }
@@ -52,14 +60,7 @@ public static class Program
             p.ParameterType == typeof(int[]) ? numbers.Select(n => (int)n).ToArray()
             : p.ParameterType == typeof(int) ? (int)numbers[p.Position]
             : (object)numbers[p.Position]).ToArray();
-        try
-        {
-            found.m.Invoke(found.b, args);
-        }
-        catch (TargetInvocationException e)
-        {
-            Console.WriteLine("Exception in " + words[0] + ": " + e.InnerException.Message);
-        }
+        found.m.Invoke(found.b, args);
     }
 
     static void Show()
