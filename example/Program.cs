@@ -46,7 +46,7 @@ public static class Program
     {
         string[] names = words[0].Split('.');
         string method = names[^1];
-        var found = Engine.live().Where(g => names.Length == 1 || g.name == names[0])
+        var found = Engine.objects.Where(g => names.Length == 1 || g.name == names[0])
             .SelectMany(g => g.components).OfType<MonoBehaviour>()
             .Select(b => (b, m: b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public)))
             .FirstOrDefault(f => f.m != null);
@@ -66,7 +66,7 @@ public static class Program
     static void Show()
     {
         Console.WriteLine("Scene " + SceneManager.GetActiveScene().name);
-        foreach (GameObject g in Engine.live())
+        foreach (GameObject g in Engine.objects)
         {
             Console.WriteLine("  " + g.name + (g.activeSelf ? "" : " (inactive)") + " at " + g.transform.position
                 + string.Concat(g.components.Select(State).Where(s => s != null).Select(s => "; " + s)));

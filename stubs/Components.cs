@@ -65,7 +65,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public static Camera main => Engine.live().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
+        public static Camera main => Engine.objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
     }
 
     public struct RaycastHit
@@ -81,7 +81,7 @@ namespace UnityEngine
             hitInfo = new RaycastHit();
             N.Vector3 d = N.Vector3.Normalize(direction);
             float nearest = float.MaxValue;
-            foreach (GameObject g in Engine.live().Where(g => g.activeInHierarchy))
+            foreach (GameObject g in Engine.objects.Where(g => g.activeInHierarchy))
             {
                 foreach (SphereCollider s in g.components.OfType<SphereCollider>().Where(s => s.enabled))
                 {

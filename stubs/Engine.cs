@@ -23,19 +23,15 @@ namespace UnityEngine
         }
 
         const double Slack = 1e-5;
+        /// <summary>The scene's objects; a destroyed one leaves the list.</summary>
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<(Object target, double at)> destroys = new List<(Object, double)>();
         static readonly List<Routine> routines = new List<Routine>();
         internal static double time;
 
-        internal static IEnumerable<GameObject> live()
-        {
-            return objects.Where(g => !g.destroyed);
-        }
-
         static bool running(MonoBehaviour b)
         {
-            return !b.destroyed && !b.gameObject.destroyed && b.enabled && b.gameObject.activeInHierarchy;
+            return b.enabled && b.gameObject.activeInHierarchy;
         }
 
         /// <summary>
@@ -70,7 +66,7 @@ namespace UnityEngine
         {
             Time.deltaTime = deltaTime;
             time += deltaTime;
-            List<MonoBehaviour> behaviours = live().SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+            List<MonoBehaviour> behaviours = objects.SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
             foreach (MonoBehaviour b in behaviours.Where(running).Where(b => !b.started))
             {
                 b.started = true;

@@ -24,7 +24,7 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type)
         {
-            return Engine.live().SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
+            return Engine.objects.SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
         }
     }
 
@@ -57,12 +57,12 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
-            return components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault();
+            return components.OfType<T>().FirstOrDefault();
         }
 
         public static GameObject Find(string name)
         {
-            return Engine.live().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+            return Engine.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
     }
 
@@ -80,7 +80,7 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>()
         {
             IEnumerable<Transform> all = new[] { transform }.Concat(transform.descendants());
-            return all.SelectMany(t => t.gameObject.components).Where(c => !c.destroyed).OfType<T>().ToArray();
+            return all.SelectMany(t => t.gameObject.components).OfType<T>().ToArray();
         }
 
         public T GetComponentInParent<T>()
