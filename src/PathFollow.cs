@@ -93,7 +93,7 @@ public class PathFollow : MonoBehaviour
                         }
                         else if (repeat == false)
                         {
-                            if (currentPoint < reachDist)
+                            if (currentPoint < path.childCount - 1)
                             {
                                 if (PlayerDirection == direction.Forward)
                                 {
@@ -104,7 +104,7 @@ public class PathFollow : MonoBehaviour
                                     currentPoint = (currentPoint > 0) ? currentPoint - 1 : path.childCount - 1;
                                 }
                             }
-                            else if (currentPoint == reachDist && (dist < 1))
+                            else if (currentPoint == path.childCount - 1 && (dist < 1))
                             {
                                 deactivate();
                             }

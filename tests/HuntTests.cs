@@ -40,7 +40,7 @@ public class HuntTests
     }
 
     [Fact]
-    public void PathWrapsForwardAndBackwardAndRunsAboveSpeedOne()
+    public void PathWrapsForwardAndBackwardRunsAboveSpeedOneAndStopsAtTheLastPointWithoutRepeat()
     {
         Hunt();
         Scenes.Run(0.2f);
@@ -55,6 +55,17 @@ public class HuntTests
         walk.transform.position = walk.path.GetChild(0).position;
         Engine.Frame(Scenes.Step);
         Assert.Equal(3, walk.currentPoint);
+        walk.repeat = false;
+        walk.PlayerDirection = PathFollow.direction.Forward;
+        walk.currentPoint = 1;
+        walk.transform.position = walk.path.GetChild(1).position;
+        Engine.Frame(Scenes.Step);
+        Assert.Equal(2, walk.currentPoint);
+        walk.currentPoint = 3;
+        walk.transform.position = walk.path.GetChild(3).position;
+        Engine.Frame(Scenes.Step);
+        Assert.Null(walk.path);
+        Assert.Equal(0, walk.GetComponent<Animator>().GetInteger("State"));
     }
 
     [Fact]
