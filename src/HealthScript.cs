@@ -116,8 +116,8 @@ public class HealthScript : MonoBehaviour
             }
         }
     }
-    void DestroyBody(GameObject body, float timeaAmount)
+    void DestroyBody(GameObject body, float timeAmount)
     {
-        Destroy(body, timeaAmount);
+        Destroy(body, timeAmount);
     }
 }
