@@ -43,11 +43,9 @@ public class UIHandler : MonoBehaviour
     /// </summary>
     public void gameControll(int k)
     {
-        bool a;
         for (int i = 0; i < vehicleControll.Length; i++)
         {
-            a = (k != 0) ? true : false;
-            vehicleControll[i].SetActive(a);
+            vehicleControll[i].SetActive(k != 0);
         }
     }
 
