@@ -144,21 +144,15 @@ public class CarSelection : MonoBehaviour {
     {
         if(Bow_Avatar==1)
         {
-            int car1=PlayerPrefs.GetInt ("car1");
-            int car2=PlayerPrefs.GetInt ("car2");
-            int car3=PlayerPrefs.GetInt ("car3");
-            int car4=PlayerPrefs.GetInt ("car4");
-            iconOnOff[1]=car1;
-            iconOnOff[2]=car2;
-            iconOnOff[3]=car3;
-            iconOnOff[4]=car4;
+            iconOnOff[1]=PlayerPrefs.GetInt ("car1");
+            iconOnOff[2]=PlayerPrefs.GetInt ("car2");
+            iconOnOff[3]=PlayerPrefs.GetInt ("car3");
+            iconOnOff[4]=PlayerPrefs.GetInt ("car4");
         }
         else if(Bow_Avatar==0)
         {
-             int avatar1=PlayerPrefs.GetInt ("avatar1");
-            int avatar2=PlayerPrefs.GetInt ("avatar2");
-            iconOnOff_avatar[1]=avatar1;
-            iconOnOff_avatar[2]=avatar2;
+            iconOnOff_avatar[1]=PlayerPrefs.GetInt ("avatar1");
+            iconOnOff_avatar[2]=PlayerPrefs.GetInt ("avatar2");
         }
         
     }
