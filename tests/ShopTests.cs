@@ -88,10 +88,10 @@ public class ShopTests
     {
         CarSelection shop = Shop();
         float first = shop.specs[0].rectTransform.sizeDelta.x;
-        Assert.Equal(-50f / 60f, first, 3);
+        Assert.Equal(-50f * Scenes.Step, first, 3);
         shop.right_bttn();
         Engine.Frame(Scenes.Step);
-        Assert.Equal(first + (-40f - first) / 60f, shop.specs[0].rectTransform.sizeDelta.x, 3);
+        Assert.Equal(first + (-40f - first) * Scenes.Step, shop.specs[0].rectTransform.sizeDelta.x, 3);
     }
 
     [Fact]
